@@ -8,15 +8,18 @@ namespace Common
     public static class ExpentMethod
     {
         /// <summary>
-        ///  向 TextBox 控件追加字符串并换行(这也不行，必须先设置Control.CheckForIllegalCrossThreadCalls = false;才行)
+        ///  向 TextBox 控件追加字符串并换行(在控件的 UI 线程上追加，任何线程都可调用)
         /// </summary>
         /// <param name="txtbox"></param>
         /// <param name="text"></param>
         public static void AppendTxt(this TextBoxBase txtbox, string text)
         {
-            // Turns the cross-thread check off for every control in the process, so non-UI threads
-            // can append without an exception.
-            Control.CheckForIllegalCrossThreadCalls = false;
+            // A non-UI thread hands the append to the control's own thread and waits for it.
+            if (txtbox.InvokeRequired)
+            {
+                txtbox.Invoke(new MethodInvoker(() => txtbox.AppendText(text + "\r\n")));
+                return;
+            }
             txtbox.AppendText(text + "\r\n");
         }
     }

@@ -31,10 +31,10 @@ namespace Common
                 if (strList.Length < 6)
                 {
                     MsgType = Convert.ToInt32(strList[0]);
-                    FromUser = Convert.ToString(strList[1]);
-                    ToUser = Convert.ToString(strList[2]);
-                    Content = Convert.ToString(strList[3].Trim("\0".ToCharArray()));
-                    ContentBytes = Encoding.UTF8.GetBytes(strList[4].Trim("\0".ToCharArray()));
+                    FromUser = Unescape(strList[1]);
+                    ToUser = Unescape(strList[2]);
+                    Content = Unescape(strList[3].Trim("\0".ToCharArray()));
+                    ContentBytes = Encoding.UTF8.GetBytes(Unescape(strList[4].Trim("\0".ToCharArray())));
                 }
                 else
                 {
@@ -89,8 +89,24 @@ namespace Common
         public override string ToString()
         {
             // Example: type 5, "a", "b", "hi", bytes {0} gives "5|a|b|hi|\0". Bytes survive only
-            // as valid UTF-8, and no field may contain '|'.
-            return string.Format("{0}|{1}|{2}|{3}|{4}", MsgType, FromUser, ToUser, Content, Encoding.UTF8.GetString(ContentBytes));
+            // as valid UTF-8; a '|' inside a field travels escaped.
+            return string.Format("{0}|{1}|{2}|{3}|{4}", MsgType, Escape(FromUser), Escape(ToUser), Escape(Content), Escape(Encoding.UTF8.GetString(ContentBytes)));
+        }
+
+        /// <summary>
+        /// Writes '|' in a field as ESC "1" and ESC itself as ESC "0", so the text keeps five fields.
+        /// </summary>
+        private static string Escape(string field)
+        {
+            return (field ?? "").Replace("\u001B", "\u001B0").Replace("|", "\u001B1");
+        }
+
+        /// <summary>
+        /// Reverses Escape.
+        /// </summary>
+        private static string Unescape(string field)
+        {
+            return field.Replace("\u001B1", "|").Replace("\u001B0", "\u001B");
         }
 
         public byte[] ToBytes()

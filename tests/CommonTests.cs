@@ -28,6 +28,13 @@ namespace Tests
             Assert.Equal("b", msg.ToUser);
             Assert.Equal("hi", msg.Content);
             Assert.Equal(new[] { (byte)'x' }, msg.ContentBytes);
+
+            var piped = new MessageMod(new MessageMod { MsgType = 5, FromUser = "a|b", ToUser = "\u001B1", Content = "x|y", ContentBytes = Encoding.UTF8.GetBytes("|") }.ToString());
+            Assert.Equal(5, piped.MsgType);
+            Assert.Equal("a|b", piped.FromUser);
+            Assert.Equal("\u001B1", piped.ToUser);
+            Assert.Equal("x|y", piped.Content);
+            Assert.Equal(new[] { (byte)'|' }, piped.ContentBytes);
         }
 
         [Theory]
@@ -71,13 +78,19 @@ namespace Tests
             var box = (TextBoxBase)Activator.CreateInstance(boxType);
             box.Multiline = true;
             box.CreateControl();
+            var changedOn = 0;
+            box.TextChanged += (sender, e) => changedOn = Thread.CurrentThread.ManagedThreadId;
             var worker = new Thread(() =>
             {
                 box.AppendTxt("one");
                 box.AppendTxt("two");
             });
             worker.Start();
-            worker.Join();
+            while (!worker.Join(10))
+            {
+                Application.DoEvents();
+            }
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, changedOn);
             Assert.Equal("one\r\ntwo\r\n", box.Text);
         }
     }
