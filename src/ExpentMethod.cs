@@ -17,7 +17,7 @@ namespace Common
             // A non-UI thread hands the append to the control's own thread and waits for it.
             if (txtbox.InvokeRequired)
             {
-                txtbox.Invoke(new MethodInvoker(() => txtbox.AppendText(text + "\r\n")));
+                txtbox.Invoke(new MethodInvoker(() => AppendTxt(txtbox, text)));
                 return;
             }
             txtbox.AppendText(text + "\r\n");
