@@ -111,8 +111,7 @@ namespace Common
 
         public byte[] ToBytes()
         {
-            byte[] nBytes = Encoding.UTF8.GetBytes(this.ToString());
-            return nBytes;
+            return Encoding.UTF8.GetBytes(this.ToString());
         }
 
         [Obsolete]
