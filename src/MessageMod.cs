@@ -117,11 +117,11 @@ namespace Common
         [Obsolete]
         public byte[] ToBytes(byte[] newBytes)
         {
-            byte[] nBytes = Encoding.UTF8.GetBytes(this.ToString() + "|");
-            byte[] eBytes = new byte[nBytes.Length + newBytes.Length];
-            System.Buffer.BlockCopy(nBytes, 0, eBytes, 0, nBytes.Length);
-            System.Buffer.BlockCopy(newBytes, 0, eBytes, nBytes.Length, newBytes.Length);
-            return eBytes;
+            byte[] textBytes = Encoding.UTF8.GetBytes(this.ToString() + "|");
+            byte[] allBytes = new byte[textBytes.Length + newBytes.Length];
+            System.Buffer.BlockCopy(textBytes, 0, allBytes, 0, textBytes.Length);
+            System.Buffer.BlockCopy(newBytes, 0, allBytes, textBytes.Length, newBytes.Length);
+            return allBytes;
         }
     }
 }
